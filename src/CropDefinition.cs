@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Tags an object with the crop type it represents.
+/// </summary>
+public class CropDefinition : MonoBehaviour
+{
+    public CropType cropType;
+}
