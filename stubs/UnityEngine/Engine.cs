@@ -46,8 +46,8 @@ namespace UnityEngine
             Each(b => !b.awoken, b => { b.awoken = true; Call(b, "Awake"); });
         }
 
-        /// <summary>Runs one frame of the given length.</summary>
-        public static void Frame(float seconds)
+        /// <summary>Runs one frame of the given length; true when a scene was loaded at its end.</summary>
+        public static bool Frame(float seconds)
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -67,12 +67,11 @@ namespace UnityEngine
             foreach (var o in toDestroy) Kill(o);
             objects.RemoveAll(o => o.destroyed);
             toDestroy.Clear();
-            if (pendingScene != null)
-            {
-                var name = pendingScene;
-                pendingScene = null;
-                Load(name);
-            }
+            if (pendingScene == null) return false;
+            var name = pendingScene;
+            pendingScene = null;
+            Load(name);
+            return true;
         }
 
         static void Kill(Object o)
@@ -143,7 +142,7 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.Error.WriteLine(message);
         public static void LogWarning(object message) => Log("Warning: " + message);
-        internal static void LogError(object message) => Log("Error: " + message);
+        public static void LogError(object message) => Log("Error: " + message);
     }
 }
 

@@ -10,6 +10,8 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => flags[name] = value;
         public bool GetBool(string name) => flags.TryGetValue(name, out var value) && value;
+        /// <summary>For the host: the names of the flags set so far.</summary>
+        public IEnumerable<string> flagNames => flags.Keys;
     }
 
     public class AudioSource : Component
