@@ -82,6 +82,7 @@ public static class Host
                 case "pick" when words.Length == 3:
                     return Use<TMP_Dropdown>(words[1], dropdown => dropdown.value = int.Parse(words[2]));
                 case "show" when words.Length == 1:
+                    Frames(FrameLength);
                     return Show();
             }
         }
@@ -107,7 +108,7 @@ public static class Host
         return "";
     }
 
-    /// <summary>The last frame: each active object with its position or what it shows, then the time scale.</summary>
+    /// <summary>Each active object with its position or what it shows, then the time scale.</summary>
     static string Show()
     {
         var screen = new StringBuilder();
