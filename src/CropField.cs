@@ -35,10 +35,10 @@ public class CropField : MonoBehaviour
     {
 
         Debug.Log($"CropField state: {currentState}");
-        // The cast starts at the player, not at this field. Harvesting therefore only needs some
-        // field-layer collider within one unit above the player while this field is Grown.
+        // The cast starts at the player: harvesting needs this field's own collider within one unit
+        // above the player while this field is Grown.
         RaycastHit2D hit = Physics2D.Raycast(itemMgr.transform.position, Vector2.up, 1, _fieldLayerMask);
-        if (Input.GetKeyDown(KeyCode.F) && currentState == FieldState.Grown && hit.collider)
+        if (Input.GetKeyDown(KeyCode.F) && currentState == FieldState.Grown && hit.collider && hit.collider.gameObject == gameObject)
         {
             CanHarvest();
             print(currentState);

@@ -127,8 +127,7 @@ public class DayNightCycle : MonoBehaviour
     void ShowResult()
     {
         print("CURRENT VILLAGE DEMANDS " + vl.villageDemands.ToString());
-        print("CURRENT CROPS " + vl.crops.ToString());
-        // Compares the manager's crop count, not vl.crops, which is only logged here.
+        print("CURRENT CROPS " + itemManager.crops.ToString());
         if (itemManager.crops >= vl.villageDemands)
         {   
             print("hurray you made it");

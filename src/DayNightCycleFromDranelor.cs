@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.Rendering;
+using UnityEngine.SceneManagement;
 using TMPro;
 
 /// <summary>
@@ -84,6 +85,7 @@ public class DayNightCycleFromDranelor : MonoBehaviour
 
     void GameOver()
     {
+        SceneManager.LoadScene("MainMenu", LoadSceneMode.Single);
     }
 
     void ShowResult()

@@ -4,12 +4,14 @@ using UnityEngine.SceneManagement;
 using TMPro;
 
 /// <summary>
-/// In-game HUD and pause menu. Labels are rewritten every frame from ValuesLibrary.
+/// In-game HUD and pause menu. Labels are rewritten every frame from the PlayerItemManager and
+/// ValuesLibrary.
 /// </summary>
 public class GameUI : MonoBehaviour
 {
     private ValuesLibrary vl;
     private SoundLibrary sl;
+    private PlayerItemManager itemManager;
     public Image menu;
     public Image durabilityBar;
     public GameObject durability;
@@ -24,6 +26,7 @@ public class GameUI : MonoBehaviour
     {
         this.vl = GameObject.Find("ValuesLibrary").GetComponent<ValuesLibrary>();
         this.sl = GameObject.Find("SoundLibrary").GetComponent<SoundLibrary>();
+        itemManager = FindAnyObjectByType<PlayerItemManager>();
 
         continueButton.onClick.AddListener(() =>
             {
@@ -54,9 +57,8 @@ public class GameUI : MonoBehaviour
 
     void Update()
     {
-        coinsLabel.text = vl.coins.ToString();
-        coinsLabel2.text = vl.coins.ToString();
-        // Shows vl.crops, while the day's result is judged on the item manager's crop count.
-        foodLabel.text = string.Format("{0}/{1}",  vl.crops, vl.villageDemands);
+        coinsLabel.text = itemManager.money.ToString();
+        coinsLabel2.text = itemManager.money.ToString();
+        foodLabel.text = string.Format("{0}/{1}",  itemManager.crops, vl.villageDemands);
     }
 }
