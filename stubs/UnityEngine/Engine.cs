@@ -14,7 +14,7 @@ namespace UnityEngine
         public static bool quit;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> toDestroy = new List<Object>();
-        internal static readonly List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
+        internal static readonly List<(MonoBehaviour target, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
         internal static string pendingScene;
         static bool building;
         static float fixedTime;
@@ -51,7 +51,8 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var due in invokes.Where(i => i.due <= Time.time).ToArray())
+            // A frame's length is not exact in binary, so an invoke due within a hair of now is due.
+            foreach (var due in invokes.Where(i => i.due <= Time.time + 1e-4).ToArray())
             {
                 invokes.Remove(due);
                 if (due.target) Call(due.target, due.method, true);
@@ -110,7 +111,7 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        internal static float time;
+        internal static double time;
     }
 
     public enum KeyCode { None, Space, E, F, H, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5 }
