@@ -42,6 +42,8 @@ public class GameUI : MonoBehaviour
             {
                 sl.normalSource.PlayOneShot(sl.buttonClick);
                 print("loading main menu");
+                // The time scale outlasts the scene, so a game left while paused would start frozen.
+                Time.timeScale = 1;
                 SceneManager.LoadScene("MainMenu", LoadSceneMode.Single);
             }
         );

@@ -26,8 +26,7 @@ public class PlayerMovement : MonoBehaviour
         rb = GetComponent<Rigidbody2D>();
         shop = FindAnyObjectByType<ShopSystem>();
         itemManager = FindAnyObjectByType<PlayerItemManager>();
-        // Takes the first Animator found in the scene, which need not be on this object.
-        animator = GameObject.FindFirstObjectByType<Animator>();
+        animator = GetComponent<Animator>();
     }
 
     void Update()

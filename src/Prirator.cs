@@ -6,6 +6,8 @@ public class Prirator : MonoBehaviour
     void Start()
     {
         gameObject.SetActive(false);
+        // Invoke still fires on the inactive object; Update takes over once it is shown.
+        Invoke("PlayPrirator", 10);
     }
 
     // Update is called once per frame

@@ -59,7 +59,11 @@ public class GameTests
     [Fact]
     public void WalkMovesAndSetsFacingAndFlags()
     {
-        Play("VelmevoScene", "move 1 0 0.2");
+        // A villager's Animator ahead of the player's in the scene takes none of the player's flags.
+        Host.Start("MainMenu");
+        var build = Engine.scenes["VelmevoScene"];
+        Engine.scenes["VelmevoScene"] = () => { new GameObject("Villager").AddComponent<Animator>(); build(); };
+        Do("click PlayButton", "move 1 0 0.2");
         var player = GameObject.Find("Player");
         Assert.Equal(1, player.transform.position.x, 3);
         Assert.True(player.GetComponent<Animator>().GetBool("isMovingSide"));
@@ -179,7 +183,7 @@ public class GameTests
     }
 
     [Fact]
-    public void HudFollowsMoneyAndFoodAndPauseMenuContinues()
+    public void HudFollowsMoneyAndFoodAndPauseMenuContinuesAndLeaves()
     {
         Play("VelmevoScene", "wait 0.02");
         Assert.Equal("0", Label("CoinsLabel"));
@@ -192,6 +196,8 @@ public class GameTests
         Assert.NotNull(GameObject.Find("ContinueButton"));
         Do("click ContinueButton");
         Assert.Null(GameObject.Find("ContinueButton"));
+        Assert.Equal(1, Time.timeScale);
+        Play("VelmevoScene", "click ShopButton", "click PauseButton", "click MenuButton", "click PlayButton");
         Assert.Equal(1, Time.timeScale);
     }
 
@@ -213,9 +219,11 @@ public class GameTests
     }
 
     [Fact]
-    public void PriratorHidesItselfWhenTheSceneStarts()
+    public void PriratorHidesItselfWhenTheSceneStartsAndShowsAfterTenSeconds()
     {
         Play("VelmevoScene");
         Assert.Null(GameObject.Find("Prirator"));
+        Do("wait 10");
+        Assert.NotNull(GameObject.Find("Prirator"));
     }
 }
