@@ -78,12 +78,11 @@ public class ShopSystem1 : MonoBehaviour
             Invoke("ReturnToNormal", 5);
         }
 
-        // Non-numeric text makes Convert.ToInt32 throw, so this relies on the field's integer
-        // content type.
-        if ((amountInput.text != "Nice") & (amountInput.text != ""))
+        // Text that is not a whole int, such as a lone minus sign, keeps the last amount and price.
+        if ((amountInput.text != "Nice") & int.TryParse(amountInput.text, out int amount))
         {
-            vl.buyAmount = System.Convert.ToInt32(amountInput.text);
-            cropsPrice.text = System.Convert.ToString(vl.seedPrice * vl.buyAmount);
+            vl.buyAmount = amount;
+            cropsPrice.text = System.Convert.ToString((long)vl.seedPrice * vl.buyAmount);
         }
     }
 
@@ -119,7 +118,7 @@ public class ShopSystem1 : MonoBehaviour
         GiveItemToPlayer(itemIndex); // <-- hier wird item.slotIndex genutzt
     }
 
-    public bool CanAfford(int price)
+    public bool CanAfford(long price)
     {
         return itemManager.money >= price;
     }
@@ -182,7 +181,7 @@ public class ShopSystem1 : MonoBehaviour
 
         // Checks the whole order up front, so the loop below never stops partway through a
         // purchase.
-        if (!CanAfford(crops.price * vl.buyAmount))
+        if (!CanAfford((long)crops.price * vl.buyAmount))
         {
             Debug.Log("Nicht genug Geld!");
             return;

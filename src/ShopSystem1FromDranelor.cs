@@ -95,13 +95,13 @@ public class ShopSystem1FromDranelor : MonoBehaviour
 
         }
         // The price label follows seedPrice times buyAmount every frame: a price of 4 with input 3
-        // shows 12. The text must parse as an int, because Convert.ToInt32 throws otherwise.
-        if (amountInput.text != "Nice" & amountInput.text != "")
+        // shows 12. Text that is not a whole int, such as a lone minus sign, keeps the last values.
+        if (amountInput.text != "Nice" & int.TryParse(amountInput.text, out int amount))
         {
             print("if schleife funktioniert:" + amountInput.text);
 
-            buyAmount = Convert.ToInt32(amountInput.text);
-            cropsPrice.text = Convert.ToString(seedPrice * buyAmount);
+            buyAmount = amount;
+            cropsPrice.text = Convert.ToString((long)seedPrice * buyAmount);
         }
     }
     void ReturnToNormal()
@@ -127,7 +127,7 @@ public class ShopSystem1FromDranelor : MonoBehaviour
         GiveItemToPlayer(itemIndex);
     }
 
-    public bool CanAfford(int price)
+    public bool CanAfford(long price)
     {
         return itemManager.money >= price;
     }
@@ -191,7 +191,7 @@ public class ShopSystem1FromDranelor : MonoBehaviour
 
         // The full total is checked up front, so a price of 2 with buyAmount 5 needs 10 coins. A
         // buyAmount of zero or less spends nothing.
-        if (!CanAfford(crop.price * buyAmount))
+        if (!CanAfford((long)crop.price * buyAmount))
         {
             Debug.Log("Nicht genug Geld!");
             return;
