@@ -140,8 +140,8 @@ public class PlayerItemManager : MonoBehaviour
         if (counter != null)
         {
             // Rebuilt every frame: money, seeds and crops, each followed by a blank line.
-            counter.text = ": " + money.ToString() + "\n" + " \n" + "" + ": " + seeds.ToString() +
-                "" + "\n" + " \n" + ": " + crops.ToString(); ;
+            counter.text = ": " + money.ToString() + "\n" + " \n" + ": " + seeds.ToString() +
+                "\n" + " \n" + ": " + crops.ToString();
         }
         // Keys 1–3 select tool slots 0–2, key 4 the first crop slot and key 5 the first water
         // slot. Locked slots are ignored.
@@ -278,7 +278,6 @@ public class PlayerItemManager : MonoBehaviour
     /// </summary>
     public void UnlockCrop(int index)
     {
-        ShopSystem shop = FindFirstObjectByType<ShopSystem>();
         if (index < 0 || index >= unlockedCrops.Length) return;
         unlockedCrops[index] = true;
         EquipCrop(index);
