@@ -40,7 +40,7 @@ public class CropField : MonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(itemMgr.transform.position, Vector2.up, 1, _fieldLayerMask);
         if (Input.GetKeyDown(KeyCode.F) && currentState == FieldState.Grown && hit.collider && hit.collider.gameObject == gameObject)
         {
-            CanHarvest();
+            Harvest();
             print(currentState);
         }
 
@@ -104,7 +104,7 @@ public class CropField : MonoBehaviour
         }
         Debug.Log($"CropField state: {currentState}");
     }
-    public void CanHarvest()
+    public void Harvest()
     {
         // Integer Random.Range excludes the maximum, so a harvest gives 2–3 crops, 1–2 seeds and
         // 2–3 coins.
