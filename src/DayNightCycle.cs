@@ -66,8 +66,8 @@ public class DayNightCycle : MonoBehaviour
         // stays null and the next line throws.
         globalVolume.profile.TryGet(out colorAdjustments);
         startColor = colorAdjustments.colorFilter.value;
-        eveningColor = new Color(0.33333333f, 0.29411765f, 0.54901961f);
-        nightColor = new Color(1f, 0.74509804f, 0.31764706f);
+        nightColor = new Color(0.33333333f, 0.29411765f, 0.54901961f);
+        eveningColor = new Color(1f, 0.74509804f, 0.31764706f);
     }
     void Update()
     {
@@ -80,13 +80,13 @@ public class DayNightCycle : MonoBehaviour
 
         if (vl.hour >= greyDividerZero && vl.hour < greyDividerOne)
         {
-            var LerpSpeed = Mathf.InverseLerp(greyDividerZero, greyDividerOne, vl.hour);
-            colorAdjustments.colorFilter.value = Color.Lerp(startColor, nightColor, LerpSpeed);
+            var eveningBlend = Mathf.InverseLerp(greyDividerZero, greyDividerOne, vl.hour);
+            colorAdjustments.colorFilter.value = Color.Lerp(startColor, eveningColor, eveningBlend);
         }
         else if (vl.hour >= yellowColorCondition)
         {
-            var L = Mathf.InverseLerp(yellowColorCondition, vl.dayLength, vl.hour);
-            colorAdjustments.colorFilter.value = Color.Lerp(nightColor, eveningColor, L);
+            var nightBlend = Mathf.InverseLerp(yellowColorCondition, vl.dayLength, vl.hour);
+            colorAdjustments.colorFilter.value = Color.Lerp(eveningColor, nightColor, nightBlend);
 
         }
 

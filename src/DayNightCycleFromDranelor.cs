@@ -33,8 +33,8 @@ public class DayNightCycleFromDranelor : MonoBehaviour
         dayDuration = 0.2f / dayDuration;
         globalVolume.profile.TryGet(out colorAdjustments);
         startColor = colorAdjustments.colorFilter.value;
-        eveningColor = new Color(0.33333333f, 0.29411765f, 0.54901961f);
-        nightColor = new Color(1f, 0.74509804f, 0.31764706f);
+        nightColor = new Color(0.33333333f, 0.29411765f, 0.54901961f);
+        eveningColor = new Color(1f, 0.74509804f, 0.31764706f);
     }
     void Update()
     {
@@ -45,13 +45,13 @@ public class DayNightCycleFromDranelor : MonoBehaviour
 
         if (hour >= greyDividerZero && hour < greyDividerOne)
         {
-            var LerpSpeed = Mathf.InverseLerp(greyDividerZero, greyDividerOne, hour);
-            colorAdjustments.colorFilter.value = Color.Lerp(startColor, nightColor, LerpSpeed);
+            var eveningBlend = Mathf.InverseLerp(greyDividerZero, greyDividerOne, hour);
+            colorAdjustments.colorFilter.value = Color.Lerp(startColor, eveningColor, eveningBlend);
         }
         else if (hour >= yellowColorCondition)
         {
-            var L = Mathf.InverseLerp(yellowColorCondition, dayLength, hour);
-            colorAdjustments.colorFilter.value = Color.Lerp(nightColor, eveningColor, L);
+            var nightBlend = Mathf.InverseLerp(yellowColorCondition, dayLength, hour);
+            colorAdjustments.colorFilter.value = Color.Lerp(eveningColor, nightColor, nightBlend);
 
         }
 
